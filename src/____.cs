@@ -61,8 +61,7 @@ namespace 类
                     头 = DateTime.Now.ToLongTimeString();
                     break;
                 case 时间格式.运行时间:
-                    // "T" is not a valid TimeSpan format string, so this case throws
-                    // FormatException instead of logging.
+                    // "T" is TimeSpan's constant format (as "c"), e.g. 运行时间【00:01:05.5000000】.
                     头 = DateTime.Now.ToString() + " 运行时间【" +  (DateTime.Now - Cy运行时间).ToString("T") + "】" ;
                     break;
                 default:
