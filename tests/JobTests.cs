@@ -28,8 +28,8 @@ namespace 类.Tests
         [Fact]
         public void Do打开文件返回确认的路径_取消为null()
         {
-            // Mono's file dialog starts in the folder used last and hangs if that folder is gone,
-            // so the file lies in the temp folder itself.
+            // Mono's file dialog starts in the folder used last, or in ~/Desktop when that is gone, and
+            // can open nothing if neither exists: the file lies in the temp folder itself.
             String 文件名 = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".srt");
             File.WriteAllText(文件名, "");
             try
