@@ -45,8 +45,9 @@ namespace 示例
 
             String 新文件名 = Path.Combine(Path.GetDirectoryName(文件名), Path.GetFileNameWithoutExtension(文件名) + "_副本" + Path.GetExtension(文件名));
             Boolean 已保存 = Class目录文件操作.Do保存文件(新文件名, String.Join(Environment.NewLine, 行组));
-            Console.WriteLine((已保存 ? "已保存：" : "没有保存：") + 新文件名);
-            Class_Log.Add((已保存 ? "已保存：" : "没有保存：") + 新文件名, Class_Log.时间格式.运行时间);
+            String 结果 = (已保存 ? "已保存：" : "没有保存：") + 新文件名;
+            Console.WriteLine(结果);
+            Class_Log.Add(结果, Class_Log.时间格式.运行时间);
         }
 
         static void Do结束(String 消息)
