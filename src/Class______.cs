@@ -9,14 +9,16 @@ namespace 类
     {
         public static String Do打开文件()
         {
-            Forms.OpenFileDialog open = new Forms.OpenFileDialog();
-            open.FileName = "";//打开的文件名
-            // Filter pairs are label|pattern; the first pair (txt) is selected by default.
-            open.Filter = ("TXT FILE(*.txt)|*.txt|SRT FILE(*.srt)|*.srt");//查找类型限制
-            if (open.ShowDialog() == Forms.DialogResult.OK)
-                return open.FileName;
-            // null means the user cancelled.
-            return null;
+            using (Forms.OpenFileDialog open = new Forms.OpenFileDialog())
+            {
+                open.FileName = "";//打开的文件名
+                // Filter pairs are label|pattern; the first pair (txt) is selected by default.
+                open.Filter = ("TXT FILE(*.txt)|*.txt|SRT FILE(*.srt)|*.srt");//查找类型限制
+                if (open.ShowDialog() == Forms.DialogResult.OK)
+                    return open.FileName;
+                // null means the user cancelled.
+                return null;
+            }
         }
         //打开文件夹对话框
         public static String Do打开目录()
@@ -58,9 +60,8 @@ namespace 类
 
             try
             {
-                // Writes with the system ANSI code page, which may differ from the GB2312 used for
-                // reading.
-                File.WriteAllText(文件名, 文本, System.Text.Encoding.Default);
+                // Writes GB2312, the encoding that Do读取文件 reads.
+                File.WriteAllText(文件名, 文本, System.Text.Encoding.GetEncoding("GB2312"));
                 return true;
             }
             catch (Exception ex)

@@ -107,9 +107,9 @@ namespace 类.Tests
             {
                 Assert.True(Class目录文件操作.Do保存文件("保存.txt", "第一版"));
                 Assert.False(Do应答(() => Class目录文件操作.Do保存文件("保存.txt", "第二版"), form => Do点击(form, "No")));
-                Assert.Equal("第一版", File.ReadAllText("保存.txt"));
+                Assert.Equal("第一版", File.ReadAllText("保存.txt", Encoding.GetEncoding("GB2312")));
                 Assert.True(Do应答(() => Class目录文件操作.Do保存文件("保存.txt", "第三版"), form => Do点击(form, "Yes")));
-                Assert.Equal("第三版", File.ReadAllText("保存.txt"));
+                Assert.Equal("第三版", File.ReadAllText("保存.txt", Encoding.GetEncoding("GB2312")));
 
                 String 标题 = null;
                 Assert.False(Do应答(() => Class目录文件操作.Do保存文件(Path.Combine("无", "a.txt"), "x"), form =>
