@@ -126,14 +126,14 @@ namespace 类
             set { m_配制 = value; }
         }
 
-        public String 试读取(String value)
+        public String 试读取(String key)
         {
-            String out1;
+            String value;
             // A missing key is added with an empty value, but null is still returned on this call;
             // later calls return "".
-            if (!m_配制.TryGetValue(value, out out1))
-                m_配制.Add(value, "");
-            return out1;
+            if (!m_配制.TryGetValue(key, out value))
+                m_配制.Add(key, "");
+            return value;
         }
         public void 试保存(String key,String value)
         {
